@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour.
+/// </summary>
+public class Ads : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+
+}

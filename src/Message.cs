@@ -42,25 +42,25 @@ public class Message : MonoBehaviour
         switch (transactionType)
         {
             case HPTransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(HPTransaction, PlayerPrefs.GetFloat(HPTransaction) + 100f);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             case GUNTransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(GUNTransaction, PlayerPrefs.GetFloat(GUNTransaction) + 50);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             case MISSILETransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(MISSILETransaction, PlayerPrefs.GetFloat(MISSILETransaction) + 0.5f);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             case SPDTransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(SPDTransaction, PlayerPrefs.GetFloat(SPDTransaction) + 10f);
                 Clear();
                 gameObject.SetActive(false);
@@ -84,7 +84,7 @@ public class Message : MonoBehaviour
         TxtMessage = string.Empty;
     }
 
-    private void Deducate(float amt)
+    private void Deduct(float amt)
     {
         PlayerPrefs.SetFloat("Coins", PlayerPrefs.GetFloat("Coins") - amt);
     }

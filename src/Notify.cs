@@ -39,39 +39,39 @@ public class Notify : MonoBehaviour
         switch (transactionType)
         {
             case HPTransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(HPTransaction, PlayerPrefs.GetFloat(HPTransaction) + 100f);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             case GUNTransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(GUNTransaction, PlayerPrefs.GetFloat(GUNTransaction) + 50);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             case MISSILETransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(MISSILETransaction, PlayerPrefs.GetFloat(MISSILETransaction) + 0.5f);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             case SPDTransaction:
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetFloat(SPDTransaction, PlayerPrefs.GetFloat(SPDTransaction) + 10f);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             // For paint, Color holds the unlock key (the colour name), and it is set to 1.
             case "Color":
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetInt(Color, 1);
                 Clear();
                 gameObject.SetActive(false);
                 break;
             // For planes, Color holds "PlaneBuyN".
             case "Buy":
-                Deducate(amount);
+                Deduct(amount);
                 PlayerPrefs.SetInt(Color, 1);
                 Clear();
                 gameObject.SetActive(false);
@@ -98,7 +98,7 @@ public class Notify : MonoBehaviour
         Color = string.Empty;
     }
 
-    private void Deducate(float amt)
+    private void Deduct(float amt)
     {
         // Coins are subtracted without a further balance check; callers check before opening the
         // pop-up.

@@ -303,12 +303,12 @@ public class Manager : MonoBehaviour
         // current material.
         if (PlayerPrefs.GetString("Plane" + PlayerPrefs.GetInt("Player", 0) + "Color") != string.Empty)
         {
-            Transform child = PlanMeshObjs[PlayerPrefs.GetInt("Player", 0)].transform;
-            Renderer renderer = child.GetComponent<Renderer>();
+            Transform planeTransform = PlanMeshObjs[PlayerPrefs.GetInt("Player", 0)].transform;
+            Renderer renderer = planeTransform.GetComponent<Renderer>();
             // Resources.Load returns null if no Material exists under a Resources/Materials folder
             // with that name.
-            Material t = Resources.Load("Materials/" + PlayerPrefs.GetString("Plane" + PlayerPrefs.GetInt("Player", 0) + "Color")) as Material;
-            renderer.material = t;
+            Material material = Resources.Load("Materials/" + PlayerPrefs.GetString("Plane" + PlayerPrefs.GetInt("Player", 0) + "Color")) as Material;
+            renderer.material = material;
         }
 
         Coins.text = PlayerPrefs.GetFloat("Coins").ToString();
@@ -448,10 +448,10 @@ public class Manager : MonoBehaviour
     /// </summary>
     private void changeColor(String colorName)
     {
-        Transform child = PlanMeshObjs[PlaneIndex].transform;
-        Renderer renderer = child.GetComponent<Renderer>();
-        Material t = Resources.Load("Materials/" + colorName) as Material;
-        renderer.material = t;
+        Transform planeTransform = PlanMeshObjs[PlaneIndex].transform;
+        Renderer renderer = planeTransform.GetComponent<Renderer>();
+        Material material = Resources.Load("Materials/" + colorName) as Material;
+        renderer.material = material;
         PlayerPrefs.SetString("Plane" + PlaneIndex + "Color", colorName);
     }
 

@@ -34,8 +34,6 @@ public class Manager : MonoBehaviour
 
     public static int PlaneIndex = 0;
 
-    private float Vol;
-
     public AudioSource bg;
 
     public admobdemo ads;
@@ -79,8 +77,7 @@ public class Manager : MonoBehaviour
 
     public void SetVolume()
     {
-        Vol = Volume.value;
-        PlayerPrefs.SetFloat("Volume", Vol);
+        PlayerPrefs.SetFloat("Volume", Volume.value);
     }
 
     #region Upgrades

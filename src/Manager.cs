@@ -112,7 +112,7 @@ public class Manager : MonoBehaviour
             {
                 // Notify reads these static fields, so they must be set before the pop-up is
                 // shown.
-                Notify.transactionType = "HP";
+                Notify.transactionType = Notify.HPTransaction;
                 Notify.amount = amount;
                 Notify.TxtMessage = "Confirm Transaction For ";
                 TransactionPoUP.SetActive(true);
@@ -163,7 +163,7 @@ public class Manager : MonoBehaviour
 
             if (PlayerPrefs.GetFloat("Coins") >= amount)
             {
-                Notify.transactionType = "SPD";
+                Notify.transactionType = Notify.SPDTransaction;
                 Notify.amount = amount;
                 Notify.TxtMessage = "Confirm Transaction For ";
                 TransactionPoUP.SetActive(true);
@@ -197,7 +197,7 @@ public class Manager : MonoBehaviour
             }
             if (PlayerPrefs.GetFloat("Coins") >= amount)
             {
-                Notify.transactionType = "GUN";
+                Notify.transactionType = Notify.GUNTransaction;
                 Notify.amount = amount;
                 Notify.TxtMessage = "Confirm Transaction For ";
                 TransactionPoUP.SetActive(true);
@@ -231,7 +231,7 @@ public class Manager : MonoBehaviour
             }
             if (PlayerPrefs.GetFloat("Coins") >= amount)
             {
-                Notify.transactionType = "MISSILE";
+                Notify.transactionType = Notify.MISSILETransaction;
                 Notify.amount = amount;
                 Notify.TxtMessage = "Confirm Transaction For ";
                 TransactionPoUP.SetActive(true);
